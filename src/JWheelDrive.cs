@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Which wheels receive drive torque: front, back, or all.
+/// </summary>
+public enum JWheelDrive { Front, Back, All };

@@ -49,6 +49,7 @@ public	GameObject steeering;
 		PlayerPrefs.SetInt("Gear", 0);
 		PlayerPrefs.SetInt("WrongGearDecreaseSpeed",0);
 		PlayerPrefs.SetInt("wheeling", 0);
+		InvokeRepeating("loopy", 1f, 1f);
     }
     /// <summary>
     /// Only reaches "race" = 1 on the call after "GO!", when _count is -1; CancelInvoke then stops

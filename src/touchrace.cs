@@ -274,15 +274,17 @@ public	GameObject steeering;
         }
 		IEnumerator waitttt() {
             yield return new WaitForSeconds(1.0f);
+			AudioListener.pause=false;
 			Application.LoadLevel("Vehicle Selection");
 			
         }
 		/// <summary>
-		/// Restart waits 2 s, shows the interstitial, then reloads the current level.
+		/// Restart waits 2 s, shows the interstitial, unpauses audio, then reloads the current level.
 		/// </summary>
 		IEnumerator waittt() {
             yield return new WaitForSeconds(2.0f);
 			AdmobAd.Instance().ShowInterstitialAd(); 
+		AudioListener.pause=false;
 		Application.LoadLevel(Application.loadedLevel);
 		AdsHandler.Instance.LoadAd();
 			

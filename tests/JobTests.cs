@@ -127,6 +127,7 @@ public class JobTests
 		Assert.Contains("interstitial shown", log.ToString());
 		Assert.Contains("ad loaded", log.ToString());
 		Assert.Equal("Level2", Application.loadedLevelName);
+		Assert.False(AudioListener.pause);
 		Assert.False(Shown("Loading"));
 		Assert.Equal(0, PlayerPrefs.GetInt("wheeling"));
 	}
@@ -136,6 +137,7 @@ public class JobTests
 	{
 		Do("load Level1", "press pause", "release pause", "press menu", "release menu", "wait 1.1");
 		Assert.Equal("Vehicle Selection", Application.loadedLevelName);
+		Assert.False(AudioListener.pause);
 	}
 
 	[Fact]

@@ -49,13 +49,13 @@ public	GameObject steeering;
 		PlayerPrefs.SetInt("Gear", 0);
 		PlayerPrefs.SetInt("WrongGearDecreaseSpeed",0);
 		PlayerPrefs.SetInt("wheeling", 0);
-		InvokeRepeating("loopy", 1f, 1f);
+		InvokeRepeating("tickCountDown", 1f, 1f);
     }
     /// <summary>
     /// Only reaches "race" = 1 on the call after "GO!", when _count is -1; CancelInvoke then stops
     /// every repeating Invoke on this script.
     /// </summary>
-    private void loopy()
+    private void tickCountDown()
     {
         _count--;
         if (_count > 0)
@@ -228,7 +228,7 @@ public	GameObject steeering;
 							// uses scaled time and would never finish while paused.
 							Time.timeScale=1;
 							pauseDialog.animation.Play();
-							StartCoroutine("waitt");
+							StartCoroutine("resumeGame");
 						hit.collider.transform.GetComponent<SpriteRenderer>().color =new Color(1f,1f,1f,1f);
 						}
 						if (hit.collider.transform == pauseDialog.GetChild(1))
@@ -237,13 +237,13 @@ public	GameObject steeering;
 							Loading.gameObject.SetActive(true);
 							pauseDialog.animation.Play();
 						hit.collider.transform.GetComponent<SpriteRenderer>().color =new Color(1f,1f,1f,1f);
-						StartCoroutine("waittt");
+						StartCoroutine("restartLevel");
 						}
 						if (hit.collider.transform == pauseDialog.GetChild(2))
 						{
 							pauseDialog.animation.Play();
 							Time.timeScale=1;
-							StartCoroutine("waitttt");
+							StartCoroutine("loadVehicleSelection");
 							hit.collider.transform.GetComponent<SpriteRenderer>().color =new Color(1f,1f,1f,1f);
 						}
 						
@@ -257,7 +257,7 @@ public	GameObject steeering;
 	 /// Resume: after a 1 s wait for the dialog animation, unpauses audio, hides the dialog and
 	 /// background, and shows the steering again.
 	 /// </summary>
-	 IEnumerator waitt() {
+	 IEnumerator resumeGame() {
             yield return new WaitForSeconds(1.0f);
 				AudioListener.pause=false;
 							pauseDialog.gameObject.SetActive(false);
@@ -266,13 +266,13 @@ public	GameObject steeering;
 			 StopCoroutine ("waitt_RE");
 			
         }
-		 IEnumerator wa() {
+		 IEnumerator waitASecond() {
             yield return new WaitForSeconds(1.0f);
 				
-			 StopCoroutine("wa");
+			 StopCoroutine("waitASecond");
 			
         }
-		IEnumerator waitttt() {
+		IEnumerator loadVehicleSelection() {
             yield return new WaitForSeconds(1.0f);
 			AudioListener.pause=false;
 			Application.LoadLevel("Vehicle Selection");
@@ -281,7 +281,7 @@ public	GameObject steeering;
 		/// <summary>
 		/// Restart waits 2 s, shows the interstitial, unpauses audio, then reloads the current level.
 		/// </summary>
-		IEnumerator waittt() {
+		IEnumerator restartLevel() {
             yield return new WaitForSeconds(2.0f);
 			AdmobAd.Instance().ShowInterstitialAd(); 
 		AudioListener.pause=false;

@@ -9,10 +9,10 @@ public class loadgame : MonoBehaviour {
 	
 	void Start () {
 		     GoogleAnalytics.instance.LogScreen("Splash");
-        StartCoroutine("loadgamee");
+        StartCoroutine("loadVehicleSelection");
     }
 
-	IEnumerator loadgamee() {
+	IEnumerator loadVehicleSelection() {
             // Five seconds of scaled time; this never ends if timeScale is 0.
             yield return new WaitForSeconds(5f);
             Application.LoadLevel("Vehicle Selection");
